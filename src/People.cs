@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class People : MonoBehaviour 
+{
+	public GameObject[] man;
+	public float time;
+	public GameObject[] positions;
+	private float T;
+	// Use this for initialization
+	void Start () 
+	{
+		T = time;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		T -= Time.deltaTime;
+		if (T <= 0) {
+			Create ();
+		}
+	
+	}
+	void Create()
+	{
+		// Integer Range excludes 2, so only man[0] and man[1] spawn, at matching positions.
+		int number = Random.Range(0,2);
+		Instantiate (man [number], positions[number].transform.position, positions[number].transform.rotation);
+		T = time;
+	}
+}
