@@ -27,9 +27,8 @@ public class AnimalController1 : MonoBehaviour
     }    
     void LateUpdate()
     {
-        // Compares the agent's destination, not its position, so this is true as soon as the
-        // destination equals the target's position.
-        if (agent.destination == target.transform.position)
+        // Removed once the bull itself stands at the target.
+        if (transform.position == target.transform.position)
         {
             Destroy(gameObject);
         }

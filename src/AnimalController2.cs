@@ -38,15 +38,16 @@ public class AnimalController2 : MonoBehaviour
         agent = GetComponent<NavMeshAgent>();
         anim = GetComponent<Animator>();
         dead = true;
+        canattack = true;
     }
     // Update is called once per frame
     void Update()
     {
-        // Under 15 units this starts a new Attack coroutine every frame, so many run at once, each
-        // restarting itself.
+        // Under 15 units this starts one Attack coroutine; canattack is true again once it ends.
         dist = Vector3.Distance(player.transform.position, transform.position);
-        if (dist < 15)
+        if (dist < 15 && canattack)
         {
+            canattack = false;
             StartCoroutine("Attack");
         }
         //change the center of mass
