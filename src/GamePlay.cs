@@ -11,6 +11,7 @@ public class GamePlay : MonoBehaviour
     public Levels[] levels;
     public GameObject successPanel;
     public GameObject failPanel;
+    private Levels level;
     private float timeLeft;
     private bool over;
 
@@ -20,7 +21,7 @@ public class GamePlay : MonoBehaviour
     }
     void Start()
     {
-        Levels level = levels[LevelSelection.instance.CurrentLevel - 1];
+        level = levels[LevelSelection.instance.CurrentLevel - 1];
         level.LevelData.SetActive(true);
         timeLeft = level.Time;
         balanceText.text = SingltonClass.Instance.data.balance.ToString();
@@ -32,7 +33,7 @@ public class GamePlay : MonoBehaviour
             return;
         }
         timeLeft -= Time.deltaTime;
-        if (man >= levels[LevelSelection.instance.CurrentLevel - 1].man)
+        if (man >= level.man)
         {
             Success();
         }

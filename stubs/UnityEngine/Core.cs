@@ -40,7 +40,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Active().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Engine.Components().OfType<T>().FirstOrDefault();
         }
     }
 
@@ -223,6 +223,11 @@ namespace UnityEngine
             return scene.Where(o => o.activeSelf);
         }
 
+        internal static IEnumerable<Component> Components()
+        {
+            return Active().SelectMany(o => o.components);
+        }
+
         /// <summary>
         /// One frame over the active objects: Awake for new scripts, then Start, Update, the
         /// agents' moves, LateUpdate, due coroutines and Invokes, and last the removal of
@@ -232,7 +237,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            List<MonoBehaviour> scripts = Active().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> scripts = Components().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour script in scripts.Where(s => !s.awoken))
             {
                 script.awoken = true;
@@ -244,7 +249,7 @@ namespace UnityEngine
                 script.Call("Start", null);
             }
             scripts.ForEach(s => s.Call("Update", null));
-            Active().SelectMany(o => o.components).OfType<NavMeshAgent>().ToList().ForEach(a => a.Move());
+            Components().OfType<NavMeshAgent>().ToList().ForEach(a => a.Move());
             scripts.ForEach(s => s.Call("LateUpdate", null));
             scripts.ForEach(s => s.RunDue());
             scene.RemoveAll(o => o.destroyAt <= Time.time);
