@@ -78,7 +78,9 @@ mission.txt = mission.gameObject.AddComponent<Text>();
 mission.story = new[] { "Break the gate, then knock a man down.", "Knock three men down." };
 
 Engine.Frame(frame);
-Say($"Mission: {mission.txt.text}");
+Say($"Mission after one frame: {mission.txt.text}");
+Run((mission.story[0].Length - 1) * frame);
+Say($"Mission, typed a letter a frame: {mission.txt.text}");
 Say($"Balance {gamePlay.balanceText.text}; level 1 shown: {gamePlay.levels[0].LevelData.activeSelf}; arrow shown: {gate.arrow.activeSelf}");
 
 gate.gameObject.SendMessage("OnCollisionEnter", new Collision(bull.gameObject));

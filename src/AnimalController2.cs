@@ -57,9 +57,9 @@ public class AnimalController2 : MonoBehaviour
             transform.LookAt(player.transform);            
             anim.SetBool("walkback", false);
             anim.SetBool("walkfront", false);
-            // Move is only reached inside the agent's stopping distance; farther away the animal
-            // just keeps facing the player.
-            if (dist <= agent.stoppingDistance)
+            // Move is only reached inside the agent's stopping distance, once until its attack or
+            // hit flag clears; farther away the animal just keeps facing the player.
+            if (dist <= agent.stoppingDistance && !anim.GetBool("attack") && !anim.GetBool("hit"))
             {
                 Move();
             }
@@ -163,7 +163,8 @@ public class AnimalController2 : MonoBehaviour
             isIdle = false;
             isWalkFront = true;
             canattack = true;
-            // Resumes wandering once the player is 15 units or more away.
+            // Resumes wandering once the player is 15 units or more away, as the only wander loop.
+            StopCoroutine("MoveRandomly");
             StartCoroutine("MoveRandomly");            
         }
     }

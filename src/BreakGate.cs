@@ -13,8 +13,8 @@ public class BreakGate : MonoBehaviour
         {
             arrow.SetActive(true);
         }        
-        // Two is decremented on each hit and the gate breaks when it drops below zero, so on the
-        // third qualifying hit.
+        // Two is decremented on each hit and the gate breaks when it reaches -1, so on the third
+        // qualifying hit and only then.
         count =2;
         rb = GetComponent<Rigidbody>();
 	}
@@ -29,7 +29,7 @@ public class BreakGate : MonoBehaviour
         if(collision.gameObject.tag=="Player" && MoveBehaviour.instance.attack)
         {
             count--;
-            if (count < 0)
+            if (count == -1)
             {
                 arrow.SetActive(false);
                 wall.SetActive(false);

@@ -18,8 +18,6 @@ public class DisableScoreBoard : MonoBehaviour
     void Start()
     {
         move = false;
-        // Fixed from the first frame's deltaTime, so the move speed per frame does not follow
-        // later frame times.
         step = 150 * Time.deltaTime;
     }
     // Update is called once per frame
@@ -33,6 +31,9 @@ public class DisableScoreBoard : MonoBehaviour
         }
         if (move)
         {
+            // Taken from each frame's deltaTime, so the board flies at the same speed at any frame
+            // rate.
+            step = 150 * Time.deltaTime;
             scoreBoard.transform.position = Vector2.MoveTowards(scoreBoard.transform.position, target.transform.position, 10 * step);
             if (scoreBoard.transform.position == target.transform.position)
             {

@@ -13,8 +13,11 @@ public class DoorOpen : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves the door one unit per second toward target every frame, regardless of open.
-        transform.position=Vector3.MoveTowards(transform.position,target.transform.position,1*Time.deltaTime);
+        // Once open, moves the door one unit per second toward target every frame.
+        if (open)
+        {
+            transform.position=Vector3.MoveTowards(transform.position,target.transform.position,1*Time.deltaTime);
+        }
     }
     void MoveDoor()
     {

@@ -27,6 +27,7 @@ public class MissionTextTyping : MonoBehaviour {
 
 			char c = s [i];
 			txt.text = txt.text + string.Empty + c;
+			yield return null;
 
 		}
 

@@ -134,8 +134,8 @@ public class GameTests : System.IDisposable
         }
         Level(2);
         MissionTextTyping mission = Briefing();
-        Assert.Equal("two", mission.txt.text);
         Run(4.75f);
+        Assert.Equal("two", mission.txt.text);
         Assert.NotNull(Object.FindObjectOfType<MissionTextTyping>());
         Engine.Frame(Frame);
         Assert.Null(Object.FindObjectOfType<MissionTextTyping>());
@@ -203,6 +203,8 @@ public class GameTests : System.IDisposable
         Rigidbody body = gate.GetComponent<Rigidbody>();
         Assert.False(gate.wall.activeSelf || gate.arrow.activeSelf || body.isKinematic);
         Assert.True(body.useGravity && AnimalController.isRun);
+        gate.gameObject.SendMessage("OnCollisionEnter", new Collision(player));
+        Assert.Equal(new Vector3(500, 0, 0), body.force);
         Run(9.75f);
         Assert.False(gamePlay.successPanel.activeSelf);
         Engine.Frame(Frame);
@@ -263,8 +265,9 @@ public class GameTests : System.IDisposable
         GameObject player = Make("Bull", z: 100, tag: "Player");
         AnimalController2 animal = Make("Wolf").AddComponent<AnimalController2>();
         animal.gameObject.AddComponent<Rigidbody>();
-        animal.gameObject.AddComponent<NavMeshAgent>();
+        animal.gameObject.AddComponent<NavMeshAgent>().stoppingDistance = 12;
         animal.gameObject.AddComponent<Animator>();
+        animal.position1 = animal.position2 = Make("Strike");
         Run(5.25f);
         Assert.True(animal.isIdle || animal.isWalkFront || animal.isWalkBack);
 
@@ -273,6 +276,7 @@ public class GameTests : System.IDisposable
         Assert.True(animal.isAttacking);
         Assert.Single(animal.routines, r => r.name == "Attack");
         Assert.DoesNotContain(animal.routines, r => r.name == "MoveRandomly");
+        Assert.Single(animal.routines, r => r.name == "AttackFalse" || r.name == "HitFalse");
 
         player.transform.position = new Vector3(0, 0, 100);
         Run(1.25f);
@@ -281,6 +285,11 @@ public class GameTests : System.IDisposable
         Assert.DoesNotContain(animal.routines, r => r.name == "Attack");
         Assert.Contains(animal.routines, r => r.name == "MoveRandomly");
 
+        player.transform.position = new Vector3(0, 0, 10);
+        Engine.Frame(Frame);
+        player.transform.position = new Vector3(0, 0, 100);
+        Run(1.25f);
+        Assert.Single(animal.routines, r => r.name == "MoveRandomly");
         player.transform.position = new Vector3(0, 0, 10);
         Run(1.25f);
         Assert.True(animal.isAttacking);
@@ -402,15 +411,17 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
-    public void TheDoorSlidesToItsTargetAndIsOpenAtTheTrigger()
+    public void TheDoorSlidesToItsTargetOnceItsTriggerOpensIt()
     {
         DoorOpen door = Make("Door").AddComponent<DoorOpen>();
         door.target = Make("DoorStop", x: 2);
         Run(1);
-        Assert.Equal(new Vector3(1, 0, 0), door.transform.position);
+        Assert.Equal(new Vector3(0, 0, 0), door.transform.position);
         Assert.False(door.open);
         Touch(door.gameObject, Make("Sensor", tag: "triggerfordoor"));
         Assert.True(door.open);
+        Run(1);
+        Assert.Equal(new Vector3(1, 0, 0), door.transform.position);
     }
 
     [Fact]
