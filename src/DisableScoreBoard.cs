@@ -18,7 +18,6 @@ public class DisableScoreBoard : MonoBehaviour
     void Start()
     {
         move = false;
-        step = 150 * Time.deltaTime;
     }
     // Update is called once per frame
     void Update()
