@@ -47,7 +47,7 @@ public class BullHit : MonoBehaviour
             Destroy(gameObject);
         }
     }
-    public void Chalprbc()
+    public void KnockDown()
     {
         // The man counter is raised after 1.5 s, when the object is destroyed.
         Invoke("DestroyObject", 1.5f);

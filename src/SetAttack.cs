@@ -32,7 +32,7 @@ public class SetAttack : MonoBehaviour {
 			
 			collision.gameObject.GetComponent<BullHit> ().oncehit = false;
 			collision.gameObject.GetComponent<Animator> ().SetBool ("death",true);
-			collision.gameObject.GetComponent<BullHit> ().Chalprbc ();
+			collision.gameObject.GetComponent<BullHit> ().KnockDown ();
 		}
 
 	}
