@@ -13,7 +13,7 @@ public class DisableScoreBoard : MonoBehaviour
     /// Static, so the countdown is shared by every instance and kept across scenes.
     /// </summary>
     private static float time = 4;
-    private int temp;
+    private int score;
     // Use this for initialization
     void Start()
     {
@@ -37,11 +37,11 @@ public class DisableScoreBoard : MonoBehaviour
             if (scoreBoard.transform.position == target.transform.position)
             {
                 // Pays the accumulated score into the balance and saves it once the board arrives.
-                SingltonClass.Instance.data.balance += temp;
+                SingltonClass.Instance.data.balance += score;
                 SaveLoadManager.SaveData(SingltonClass.Instance.data);
                 SaveLoadManager.LoadData();
                 GamePlay.instance.balanceText.text= SingltonClass.Instance.data.balance.ToString();
-                temp = 0;
+                score = 0;
                 move = false;
                 scoreBoard.SetActive(false);
                 scoreBoard.transform.position = Startposition;
@@ -52,14 +52,14 @@ public class DisableScoreBoard : MonoBehaviour
     {
         time = 3;
         // Values shown while the board is up add together and are paid as one sum.
-        temp = temp + value;
+        score = score + value;
         if (scoreBoard.activeSelf == false)
         {
             scoreBoard.SetActive(true);
             // Stored only when the board is first shown, so it can return here after paying out.
             Startposition = scoreBoard.transform.position;
         }
-        scoreText.text = temp.ToString();
+        scoreText.text = score.ToString();
     }
     void DisableBoard()
     {

@@ -5,18 +5,18 @@ public class People : MonoBehaviour
 	public GameObject[] man;
 	public float time;
 	public GameObject[] positions;
-	private float T;
+	private float timeLeft;
 	// Use this for initialization
 	void Start () 
 	{
-		T = time;
+		timeLeft = time;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		T -= Time.deltaTime;
-		if (T <= 0) {
+		timeLeft -= Time.deltaTime;
+		if (timeLeft <= 0) {
 			Create ();
 		}
 	
@@ -26,6 +26,6 @@ public class People : MonoBehaviour
 		// Integer Range excludes 2, so only man[0] and man[1] spawn, at matching positions.
 		int number = Random.Range(0,2);
 		Instantiate (man [number], positions[number].transform.position, positions[number].transform.rotation);
-		T = time;
+		timeLeft = time;
 	}
 }
