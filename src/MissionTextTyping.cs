@@ -25,8 +25,7 @@ public class MissionTextTyping : MonoBehaviour {
 		{
 			
 
-			char c = s [i];
-			txt.text = txt.text + string.Empty + c;
+			txt.text = txt.text + s [i];
 			yield return null;
 
 		}
