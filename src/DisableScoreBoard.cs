@@ -8,7 +8,6 @@ public class DisableScoreBoard : MonoBehaviour
     public GameObject target;
     private Vector3 Startposition;
     private bool move;
-    private float step;
     /// <summary>
     /// Static, so the countdown is shared by every instance and kept across scenes.
     /// </summary>
@@ -32,7 +31,7 @@ public class DisableScoreBoard : MonoBehaviour
         {
             // Taken from each frame's deltaTime, so the board flies at the same speed at any frame
             // rate.
-            step = 150 * Time.deltaTime;
+            float step = 150 * Time.deltaTime;
             scoreBoard.transform.position = Vector2.MoveTowards(scoreBoard.transform.position, target.transform.position, 10 * step);
             if (scoreBoard.transform.position == target.transform.position)
             {
